@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Testt : MonoBehaviour
+{
+    private void Start ()
+    {
+        // Survives scene loads; Unity only honours this on root objects.
+        DontDestroyOnLoad( gameObject );
+    }
+
+    private void Update ()
+    {
+    }
+}
