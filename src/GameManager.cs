@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 
 /// <summary>
@@ -309,7 +308,7 @@ public class GameManager : MonoBehaviour
     public void OnPlayAgain()
     {
         Debug.Log("New rounds");
-        SoundManager.instance.SoundOn(SoundManager.SoundIngame.Click);
+        SoundsManager.instance.SoundOn(SoundsManager.SoundIngame.Click);
         SceneManagerD.instance.PlayGameController.NewGame();
     }
 
