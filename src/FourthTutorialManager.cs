@@ -57,6 +57,7 @@ public class FourthTutorialManager : MonoBehaviour
     /// </summary>
     public void ClearText()
     {
+        StopAllCoroutines();
         scoreText.text = "";
         StartCoroutine(Count());
     }

@@ -116,6 +116,8 @@ public class PlayersBonesManager : MonoBehaviour
         {
             rightArrow.SetActive(true);
         }
+
+        leftArrow.GetComponent<Button>().interactable = false;
         for (int i = 0; i < transform.childCount; i++)
         {
             DOTween.Sequence()
@@ -124,7 +126,7 @@ public class PlayersBonesManager : MonoBehaviour
                                                                    GetComponent<RectTransform>().anchoredPosition.x + 75,0.2f)
                 ).AppendCallback(() =>
                 {
-                    rightArrow.GetComponent<Button>().interactable = true;
+                    leftArrow.GetComponent<Button>().interactable = true;
                     // The left arrow hides once the last tile is back at or beyond 75 × tile
                     // count, which is the unscrolled layout.
                     if (transform.GetChild(transform.childCount-1).GetComponent<RectTransform>().anchoredPosition.x >= 75*transform.childCount)

@@ -153,6 +153,7 @@ public static class Scenes
         player.rightArrow = Make("RightArrow", board, 450, -600, false);
         player.rightArrow.AddComponent<Button>();
         player.leftArrow = Make("LeftArrow", board, -450, -600, false);
+        player.leftArrow.AddComponent<Button>();
         player.continuePanel = Make("ContinuePanel", board, shown: false);
         PlayersBonesManager opponent = Make<PlayersBonesManager>("OpponentRack", board, -300, 600);
         opponent.playerIndex = 1;

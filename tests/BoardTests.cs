@@ -228,8 +228,11 @@ public class BoardTests : GameTest
         Do("wait 0.3");
         Assert.Equal(600, X(rack.GetChild(8)), 3);
         Assert.True(Get<Button>("RightArrow").interactable);
-        Do("click PlayerRack OnLeftArrowPressed", "wait 0.3");
+        Do("click PlayerRack OnLeftArrowPressed");
+        Assert.False(Get<Button>("LeftArrow").interactable);
+        Do("wait 0.3");
         Assert.Equal(675, X(rack.GetChild(8)), 3);
+        Assert.True(Get<Button>("LeftArrow").interactable);
         Assert.False(Shown("LeftArrow"));
         Do("click PlayerRack OnRightArrowPressed", "wait 0.3");
         Object.Destroy(rack.GetChild(8).gameObject);
