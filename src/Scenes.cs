@@ -60,7 +60,7 @@ public static class Scenes
     static void Menu()
     {
         SoundsManager sounds = Make<SoundsManager>("Sounds");
-        sounds.gameObject.AddComponent<Testt>();
+        sounds.gameObject.AddComponent<PersistentObject>();
         sounds.musicClips = new List<AudioSource> { Source("music", sounds) };
         sounds.soundsClips = new List<AudioSource> { Source("click", sounds), Source("tile", sounds) };
 

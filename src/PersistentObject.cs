@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Testt : MonoBehaviour
+public class PersistentObject : MonoBehaviour
 {
     private void Start ()
     {
