@@ -15,9 +15,9 @@ public class DominoePointManager : MonoBehaviour
     /// 0 slides the tile down 300 units and 1 slides it up; any other value starts no tween and
     /// leaves the tile shown.
     /// </summary>
-    public void MoveDominoe(int domino)
+    public void MoveDominoe(int direction)
     {
-        switch (domino)
+        switch (direction)
         {
             case 0:
                 // Join runs the fade over the same second as the slide.

@@ -17,19 +17,18 @@ namespace pause
         public RectTransform sounds, music, backButton, cuurentScore, exitbutton, continueButton;
 
 
-        public float soundposition, musicPosition, hapticsPosition, languagePosition, continueButtonPosition;
+        public float soundposition, musicPosition, currentScorePosition, exitButtonPosition, continueButtonPosition;
 
         public Image background;
         public PauseMenuManager pmm;
         // Start is called before the first frame update
         void Start()
         {
-            // These are captured before Animations moves the rows to ±700. hapticsPosition holds
-            // cuurentScore's x and languagePosition holds exitbutton's x.
+            // These are captured before Animations moves the rows to ±700.
             soundposition = sounds.anchoredPosition.x;
             musicPosition = music.anchoredPosition.x;
-            hapticsPosition = cuurentScore.anchoredPosition.x;
-            languagePosition = exitbutton.anchoredPosition.x;
+            currentScorePosition = cuurentScore.anchoredPosition.x;
+            exitButtonPosition = exitbutton.anchoredPosition.x;
             continueButtonPosition = continueButton.anchoredPosition.x;
 
             StartCoroutine(Animations());
@@ -54,14 +53,14 @@ namespace pause
             backButton.transform.localScale = Vector3.zero;
             background.DOFade(0.8f, 0.2f);
             sounds.DOAnchorPosX(soundposition, 0.2f);
-            exitbutton.DOAnchorPosX(languagePosition, 0.2f);
+            exitbutton.DOAnchorPosX(exitButtonPosition, 0.2f);
             yield return new WaitForSeconds(0.15f);
             continueButton.DOAnchorPosX(continueButtonPosition, 0.2f);
             yield return new WaitForSeconds(0.15f);
             music.DOAnchorPosX(musicPosition, 0.2f);
             
             yield return new WaitForSeconds(0.15f);
-            cuurentScore.DOAnchorPosX(hapticsPosition, 0.2f);
+            cuurentScore.DOAnchorPosX(currentScorePosition, 0.2f);
             yield return new WaitForSeconds(0.15f);
             backButton.DOScale(1f, 0.15f);
 
