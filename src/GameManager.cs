@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour
         if (!timeFlag && !Gameplay_UIManager.instance.paused)
         {
             timeLeftText.text = time.ToString(@"mm\:ss");
-            gameTime -= (Time.deltaTime);
+            gameTime -= Time.deltaTime;
         }
         
         // The showTime flags make each warning fire once; without them the tween and vibration
@@ -102,17 +102,12 @@ public class GameManager : MonoBehaviour
         {
             timeLeftText.DOColor(Color.yellow,1f);
             timeLeftObject.gameObject.SetActive(true);
-            timeLeftObject.DOColor(Color.yellow 
-                ,0.7f
-            );
-            timeLeftObject.text = 
-                "02:00"
-            ;
+            timeLeftObject.DOColor(Color.yellow, 0.7f);
+            timeLeftObject.text = "02:00";
             // Shrinks the warning text toward gotoText, then hides it and restores its saved
             // position and scale so the next warning starts from the same place.
-            DOTween.Sequence().Append(timeLeftObject.GetComponent<RectTransform>().DOScale(new Vector3(0.1f
-                , 0.1f, 0.1f),1.5f)).Join(timeLeftObject.GetComponent<RectTransform>().DOAnchorPos(gotoText.GetComponent<RectTransform>().anchoredPosition
-                , 1.6f)).AppendCallback(() =>
+            DOTween.Sequence().Append(timeLeftObject.GetComponent<RectTransform>().DOScale(new Vector3(0.1f, 0.1f, 0.1f),1.5f))
+                .Join(timeLeftObject.GetComponent<RectTransform>().DOAnchorPos(gotoText.GetComponent<RectTransform>().anchoredPosition, 1.6f)).AppendCallback(() =>
             {
                 timeLeftObject.gameObject.SetActive(false);
                 timeLeftObject.GetComponent<RectTransform>().anchoredPosition = timeleftPos;
@@ -128,15 +123,10 @@ public class GameManager : MonoBehaviour
         {
             timeLeftText.DOColor(Color.red,1f);
             timeLeftObject.gameObject.SetActive(true);
-            timeLeftObject.DOColor(Color.red
-                ,0.7f
-            );
-            timeLeftObject.text = 
-                "01:00"
-            ;
-            DOTween.Sequence().Append(timeLeftObject.GetComponent<RectTransform>().DOScale(new Vector3(0.1f
-                , 0.1f, 0.1f),1.5f)).Join(timeLeftObject.GetComponent<RectTransform>().DOAnchorPos(gotoText.GetComponent<RectTransform>().anchoredPosition
-                , 1.7f)).AppendCallback(() =>
+            timeLeftObject.DOColor(Color.red, 0.7f);
+            timeLeftObject.text = "01:00";
+            DOTween.Sequence().Append(timeLeftObject.GetComponent<RectTransform>().DOScale(new Vector3(0.1f, 0.1f, 0.1f),1.5f))
+                .Join(timeLeftObject.GetComponent<RectTransform>().DOAnchorPos(gotoText.GetComponent<RectTransform>().anchoredPosition, 1.7f)).AppendCallback(() =>
             {
                 timeLeftObject.gameObject.SetActive(false);
                 timeLeftObject.GetComponent<RectTransform>().anchoredPosition = timeleftPos;
@@ -177,7 +167,7 @@ public class GameManager : MonoBehaviour
 
         // When the opponent reaches the goal first, time bonus, goal bonus and lastTime are
         // cleared, so no time reward is given on a loss.
-        if ((int) otherScore >= (int) gameGoal && !timeFlag)
+        if (otherScore >= gameGoal && !timeFlag)
         {
             SceneManager.LoadSceneAsync(7, LoadSceneMode.Additive);
             CalculateAllBonuses();
@@ -239,14 +229,14 @@ public class GameManager : MonoBehaviour
             playerScoreText.text = playerScore.ToString();
 
             GameObject plus;
-            plus = Instantiate(plusScore, new Vector3(0, 0, 0), Quaternion.identity);
+            plus = Instantiate(plusScore, Vector3.zero, Quaternion.identity);
             plus.transform.localScale = Vector3.zero;
             // Parented after creation so the popup animates in plusParent's coordinates; it moves
             // toward (-190,-371) for the player and (-190,371) for the opponent, then is
             // destroyed.
             plus.transform.parent = plusParent;
             plus.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
-            plus.transform.DOScale(new Vector3(1,1,1f), 0f);
+            plus.transform.DOScale(Vector3.one, 0f);
             plus.GetComponent<Text>().text = "+"+score;
             DOTween.Sequence().Append(plus.GetComponent<RectTransform>().DOAnchorPos(new Vector2(-190,-371),1f))
                 .Join(plus.GetComponent<RectTransform>().DOScale(new Vector3(0.1f, 0.1f),1f)).AppendCallback(() =>
@@ -266,11 +256,11 @@ public class GameManager : MonoBehaviour
             himRoundScoreText.text = otherScore + " Points";
             
             GameObject plus;
-            plus = Instantiate(plusScore, new Vector3(0, 0, 0), Quaternion.identity);
+            plus = Instantiate(plusScore, Vector3.zero, Quaternion.identity);
             plus.transform.localScale = Vector3.zero;
             plus.transform.parent = plusParent;
             plus.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
-            plus.transform.DOScale(new Vector3(1,1,1f), 0f);
+            plus.transform.DOScale(Vector3.one, 0f);
             plus.GetComponent<Text>().text = "+"+score;
             DOTween.Sequence().Append(plus.GetComponent<RectTransform>().DOAnchorPos(new Vector2(-190,371),1f))
                 .Join(plus.GetComponent<RectTransform>().DOScale(new Vector3(0.1f, 0.1f),1f)).AppendCallback(() =>
@@ -315,7 +305,7 @@ public class GameManager : MonoBehaviour
     public void CalculateAllBonuses()
     {
         // gameTime is already in seconds, so this is seconds × 6; 30 seconds left gives 180.
-        timeBonus = (gameTime * 60) * (float)0.1;
+        timeBonus = (gameTime * 60) * 0.1f;
         lastTime = Convert.ToInt32((float)timeBonus);
     }
 }

@@ -31,7 +31,7 @@ public class Gameplay_UIManager : MonoBehaviour
         SceneManager.LoadSceneAsync("PauseMenu" ,LoadSceneMode.Additive);
         indx++;
         paused = true;
-        if (indx == 2)
+        if (indx == GameManager.pauseTimes)
         {
             pasueButton.interactable = false;
         }
