@@ -10,7 +10,7 @@ public class Gameplay_UIManager : MonoBehaviour
 {
     public static Gameplay_UIManager instance;
     public Button pasueButton;
-    public int indx;
+    public int pauseCount;
     public bool paused;
     public GameObject offMusic;
 
@@ -29,9 +29,9 @@ public class Gameplay_UIManager : MonoBehaviour
     public void PauseButtonPressed()
     {
         SceneManager.LoadSceneAsync("PauseMenu" ,LoadSceneMode.Additive);
-        indx++;
+        pauseCount++;
         paused = true;
-        if (indx == GameManager.pauseTimes)
+        if (pauseCount == GameManager.pauseTimes)
         {
             pasueButton.interactable = false;
         }
